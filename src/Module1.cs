@@ -26,33 +26,77 @@ internal partial class Module1 {
     internal static unsafe delegate*<void>* __onexitend_app_domain;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static b.at fp;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static uint __native_dllmain_reason = uint.MaxValue;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static uint __native_vcclrit_reason = uint.MaxValue;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static bool dr;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static bool dt;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static bool du;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static bool ed;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static int dv;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static Module1.__enative_startup_state __native_startup_state;
+
+    /// <summary>
+    /// The module start: runs once, before the module is first used, and starts the language
+    /// support (hz) in a LanguageSupport set up by ia and released by ib.
+    /// </summary>
+    static unsafe Module1()
+    {
+        b.LanguageSupport languageSupport;
+        Module1.ia(&languageSupport);
+        try
+        {
+            Module1.hz(&languageSupport);
+        }
+        finally
+        {
+            Module1.ib(&languageSupport);
+        }
+    }
+
+    /// <summary>
+    /// The program's start: the module start has run by now; this runs the share-folder window.
+    /// </summary>
+    [System.STAThread]
+    internal static void Main()
+    {
+        System.Windows.Forms.Application.Run(new ShareFolderUI.Form1());
+    }
+
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern uint WinMainCRTStartup();
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void exit(
         int p0);
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern uint GetLastError();
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* CreateMutexA(
         _SECURITY_ATTRIBUTES* p0,
         int p1,
         sbyte* p2);
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("netapi32.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint NetShareDel(
         char* p0,
         char* p1,
         uint p2);
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("shell32.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void SHChangeNotify(
@@ -60,7 +104,7 @@ internal partial class Module1 {
         uint p1,
         void* p2,
         void* p3);
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("netapi32.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint NetShareAdd(
@@ -68,18 +112,18 @@ internal partial class Module1 {
         uint p1,
         byte* p2,
         uint* p3);
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("netapi32.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint NetApiBufferFree(
         void* p0);
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", EntryPoint = "strstr", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe sbyte* kk(
         sbyte* p0,
         sbyte* p1);
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("netapi32.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint NetShareEnum(
@@ -93,7 +137,7 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _getFiberPtrId();
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void _amsg_exit(
@@ -101,56 +145,66 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void __security_init_cookie();
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void Sleep(
         uint p0);
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void iz(
+    /// <summary>
+    /// The module failed to load: throws with its message and the exception that caused it.
+    /// </summary>
+    public static void iz(
         string p0,
-        System.Exception p1);
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void iz(
-        string p0);
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        System.Exception p1)
+    {
+        throw new System.Exception(p0, p1);
+    }
+    public static void iz(
+        string p0)
+    {
+        throw new System.Exception(p0);
+    }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void ja();
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void jb(
+    /// <summary>
+    /// The cleanup after a failed load failed too: both failures are nested, the first (p0) before
+    /// the cleanup's own (p1); either may be null.
+    /// </summary>
+    public static void jb(
         System.Exception p0,
-        System.Exception p1);
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
-    [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern void jc(
-        System.EventHandler p0);
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        System.Exception p1)
+    {
+        throw new System.AggregateException("The C++ module failed to clean up after it failed to load.\n", System.Linq.Enumerable.Where(new[] { p0, p1 }, ex => ex != null));
+    }
+    /// <summary>
+    /// Registers the module's uninitializer for domain unload and process exit.
+    /// </summary>
+    public static void jc(
+        System.EventHandler p0)
+    {
+        System.AppDomain.CurrentDomain.DomainUnload += p0;
+        System.AppDomain.CurrentDomain.ProcessExit += p0;
+    }
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void _cexit();
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _encode_pointer(
         void* p0);
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _decode_pointer(
         void* p0);
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _encoded_null();
-    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcrt.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __FrameUnwindFilter(
@@ -211,6 +265,20 @@ internal partial class Module1 {
     {
         System.GC.KeepAlive((object)int.MaxValue);
         return 0;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool hb()
+    {
+        // The module has a per-process part: its static state.
+        return true;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool hc()
+    {
+        // The module has a native part: the C runtime that its imports come from.
+        return true;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -281,6 +349,17 @@ internal partial class Module1 {
         Module1.jc(new System.EventHandler(Module1.hx));
     }
 
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void ht(b.LanguageSupport* e)
+    {
+        // Initializes the native and the per-process part, marks the module initialized so that
+        // hx may run, and ends by registering hx.
+        Module1.io();
+        Module1.ip();
+        Module1.dp = 1;
+        Module1.hs(e);
+    }
+
     internal static void hu()
     {
         Module1._app_exit_callback();
@@ -303,6 +382,12 @@ internal partial class Module1 {
         Module1.du = false;
         // Always returns 0, whatever the flags held.
         return 0;
+    }
+
+    internal static unsafe void hw()
+    {
+        // The last domain has gone: tears the module down.
+        Module1.hv(null);
     }
 
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
@@ -455,6 +540,23 @@ internal partial class Module1 {
         return (string)gCHandle.Target;
     }
 
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool ii()
+    {
+        return Module1.hd();
+    }
+
+    internal static void ij()
+    {
+        Module1.du = true;
+        Module1.__native_startup_state = Module1.__enative_startup_state.__initialized;
+    }
+
+    internal static void ik()
+    {
+        Module1.dr = true;
+    }
+
     [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool io()
@@ -492,6 +594,13 @@ internal partial class Module1 {
     }
 
     [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void iw(b.at* e, object value)
+    {
+        // Stores a new handle to value in the slot.
+        *(nint*)e = (nint)System.Runtime.InteropServices.GCHandle.Alloc(value);
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe System.ValueType iv(b.at* e)
     {
         // A zero slot means no handle, and the result is null. Any other value is rebuilt into a
@@ -522,5 +631,80 @@ internal partial class Module1 {
         // returned as a callable pointer.
         System.IntPtr functionPointer = methodHandle.GetFunctionPointer();
         return (delegate*<void*>)functionPointer.ToPointer();
+    }
+
+    /// <summary>
+    /// Runs the domain's exit list. Nothing in this module adds to it, so there is nothing to run.
+    /// </summary>
+    internal static void _app_exit_callback()
+    {
+    }
+
+    /// <summary>
+    /// Runs the process's exit list. Nothing in this module adds to it, so there is nothing to run.
+    /// </summary>
+    internal static void _exit_callback()
+    {
+    }
+
+    internal enum __enative_startup_state
+    {
+        __uninitialized,
+        __initializing,
+        __initialized
+    }
+
+    /// <summary>
+    /// One pointer-sized slot holding a GCHandle to a string.
+    /// </summary>
+    internal struct ao
+    {
+        internal nint handle;
+    }
+}
+
+internal struct _SECURITY_ATTRIBUTES
+{
+    internal uint nLength;
+    internal unsafe void* lpSecurityDescriptor;
+    internal int bInheritHandle;
+}
+
+internal struct _EXCEPTION_POINTERS
+{
+    internal unsafe void* ExceptionRecord;
+    internal unsafe void* ContextRecord;
+}
+
+namespace b
+{
+    internal class Progress
+    {
+        internal enum State
+        {
+            NotStarted,
+            Started,
+            Finished
+        }
+    }
+
+    /// <summary>
+    /// One pointer-sized slot holding a GCHandle.
+    /// </summary>
+    internal struct at
+    {
+        internal nint handle;
+    }
+
+    /// <summary>
+    /// Its first pointer-sized slot holds a GCHandle to the failure message.
+    /// </summary>
+    internal struct LanguageSupport
+    {
+        internal nint errorMessage;
+    }
+
+    internal class ThisModule
+    {
     }
 }

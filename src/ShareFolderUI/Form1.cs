@@ -24,6 +24,23 @@ namespace ShareFolderUI
     public partial class Form1 : Alririo.Empowering.Windows.Forms.Dialog
     {
         /// <summary>
+        /// Opens on the user profile's folders and the first drive, with the share list filled, and
+        /// connects to the service that removes shares.
+        /// </summary>
+        public Form1()
+        {
+            InitializeComponent();
+            DirectoryListUser.Init(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile));
+            initDriveComboB();
+            m_pDriveComboB.SelectedIndex = 0;
+            EnumShareFolder();
+
+            m_IpcChan = new IpcChannel();
+            ChannelServices.RegisterChannel(m_IpcChan, false);
+            m_RemoteObject = (MobilityRemotingInterface)Activator.GetObject(typeof(MobilityRemotingInterface), "ipc://ShareFolderService/MobilityRemotingInterface");
+        }
+
+        /// <summary>
         /// Clean up any resources being used.
         /// </summary>
         protected override void Dispose(bool disposing)
@@ -34,6 +51,7 @@ namespace ShareFolderUI
                 {
                     components.Dispose();
                 }
+                ChannelServices.UnregisterChannel(m_IpcChan);
             }
             base.Dispose(disposing);
         }
@@ -314,6 +332,97 @@ namespace ShareFolderUI
         }
 
         /// <summary>
+        /// Fills the share list with every share's name and path; each row's key is its name.
+        /// </summary>
+        unsafe private void EnumShareFolder()
+        {
+            byte* buffer = null;
+            uint entriesRead;
+            uint totalEntries;
+            uint resumeHandle = 0;
+
+            SharedFolderListView.Items.Clear();
+            if (Module1.NetShareEnum(null, 2, &buffer, NativeMethods.MAX_PREFERRED_LENGTH, &entriesRead, &totalEntries, &resumeHandle) == NativeMethods.NERR_Success)
+            {
+                NativeMethods.SHARE_INFO_2* shares = (NativeMethods.SHARE_INFO_2*)buffer;
+                for (uint ui = 0; ui < entriesRead; ui++)
+                {
+                    String sharedFolderName = new String(shares[ui].shi2_netname);
+                    SharedFolderListView.Items.Add(sharedFolderName, sharedFolderName, -1).SubItems.Add(new String(shares[ui].shi2_path));
+                }
+                Module1.NetApiBufferFree(buffer);
+            }
+        }
+
+        /// <summary>
+        /// Shares the folder selected in the tab shown, named after the folder. While that name is
+        /// already in the share list, the Rename dialog asks for another; Cancel shares nothing.
+        /// </summary>
+        unsafe private void imgSharedFolderRight_Click(object sender, EventArgs e)
+        {
+            FolderTreeView folderTree = (tabFolder.SelectedTab == tabUserProfile) ? DirectoryListUser : DirectoryListB;
+            String sharedFolderPath = folderTree.SelectedPath;
+            if (sharedFolderPath == null)
+            {
+                return;
+            }
+
+            String sharedFolderName = Path.GetFileName(sharedFolderPath);
+            while (SharedFolderListView.Items.ContainsKey(sharedFolderName))
+            {
+                using (Rename rename = new Rename())
+                {
+                    rename.txtRename.Text = sharedFolderName;
+                    if (rename.ShowDialog(this) != DialogResult.OK)
+                    {
+                        return;
+                    }
+                    sharedFolderName = rename.NewShareName;
+                }
+            }
+
+            IntPtr sharedNameH = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(sharedFolderName);
+            IntPtr sharedFolderH = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(sharedFolderPath);
+            NativeMethods.SHARE_INFO_2 shareInfo = new NativeMethods.SHARE_INFO_2();
+            shareInfo.shi2_netname = (char*)sharedNameH.ToPointer();
+            shareInfo.shi2_type = NativeMethods.STYPE_DISKTREE;
+            shareInfo.shi2_max_uses = uint.MaxValue; // No limit on connections
+            shareInfo.shi2_path = (char*)sharedFolderH.ToPointer();
+            uint parmErr;
+            uint status = Module1.NetShareAdd(null, 2, (byte*)&shareInfo, &parmErr);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(sharedNameH);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(sharedFolderH);
+
+            if (status == NativeMethods.NERR_Success)
+            {
+                IntPtr sharedFolderA = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(sharedFolderPath);
+                NativeMethods.SHChangeNotify(NativeMethods.SHCNE_NETSHARE, NativeMethods.SHCNF_PATHA, sharedFolderA.ToPointer(), IntPtr.Zero); // Notify the shell change
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(sharedFolderA);
+                EnumShareFolder();
+            }
+        }
+
+        /// <summary>
+        /// Lists the machine's drives as "<root> <description>", for example "C:\ Local Disk".
+        /// </summary>
+        private void initDriveComboB()
+        {
+            m_pDriveComboB.Items.Clear();
+            foreach (DriveInfo drive in DriveInfo.GetDrives())
+            {
+                String description = drive.DriveType switch
+                {
+                    DriveType.Fixed => "Local Disk",
+                    DriveType.Removable => "Removable Disk",
+                    DriveType.CDRom => "CD Drive",
+                    DriveType.Network => "Network Drive",
+                    _ => drive.DriveType.ToString()
+                };
+                m_pDriveComboB.Items.Add(drive.Name + " " + description);
+            }
+        }
+
+        /// <summary>
         /// Deletes a share on the local machine by name and tells the shell the path is no longer
         /// shared. Returns false when NetShareDel reports any status other than success.
         /// </summary>
@@ -400,9 +509,9 @@ namespace ShareFolderUI
 
                 if (m_pDriveComboB.SelectedIndex != -1)
                 {
-                    // The first three characters give the drive root, for example "C:\" from "C:\
-                    // Local Disk".
-                    DirectoryListB.Init(m_pDriveComboB.SelectedItem.ToString().Substring(0, 3));
+                    // The drive root is the text before the first space, for example "C:\" from
+                    // "C:\ Local Disk".
+                    DirectoryListB.Init(m_pDriveComboB.SelectedItem.ToString().Split(' ')[0]);
                 }
             }
         }

@@ -18,6 +18,11 @@ namespace ShareFolderUI
         private ResourceManager pRM;
         private System.ComponentModel.Container components;
 
+        public Rename()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// components can be null, so it is checked before being disposed.
         /// </summary>
@@ -157,6 +162,27 @@ namespace ShareFolderUI
         private void txtRename_Enter(object sender, EventArgs e)
         {
             lblWarning.Visible = false;
+        }
+
+        /// <summary>
+        /// An empty name shows the warning and keeps the dialog open; any other name becomes
+        /// NewShareName and closes the dialog with OK.
+        /// </summary>
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            if (txtRename.Text.Length == 0)
+            {
+                lblWarning.Text = "Warning: please enter a new name for the share.";
+                lblWarning.Visible = true;
+                return;
+            }
+            NewShareName = txtRename.Text;
+            DialogResult = DialogResult.OK;
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            DialogResult = DialogResult.Cancel;
         }
     }
 }
