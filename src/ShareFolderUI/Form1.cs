@@ -449,7 +449,7 @@ namespace ShareFolderUI
             }
             
             // The notification is sent even when the deletion failed.
-            NativeMethods.SHChangeNotify(NativeMethods.SHCNE_NETUNSHARE, NativeMethods.SHCNF_PATHA, (void*)pSharedFolder, IntPtr.Zero);
+            NativeMethods.SHChangeNotify(NativeMethods.SHCNE_NETUNSHARE, NativeMethods.SHCNF_PATHW, (void*)pSharedFolder, IntPtr.Zero);
 
             System.Runtime.InteropServices.Marshal.FreeHGlobal(sharedNameH);
             System.Runtime.InteropServices.Marshal.FreeHGlobal(sharedFolderH);

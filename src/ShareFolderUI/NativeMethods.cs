@@ -14,6 +14,7 @@ namespace ShareFolderUI
         public const int SHCNE_NETUNSHARE = 0x00000400;
 
         public const uint SHCNF_PATHA = 0x0001;
+        public const uint SHCNF_PATHW = 0x0005;
 
         /// <summary>
         /// Asks NetShareEnum for every share at once.
