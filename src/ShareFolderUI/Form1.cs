@@ -547,7 +547,7 @@ namespace ShareFolderUI
                                 // a narrow path; the buffer is freed right after the call.
                                 sharedFolderH = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(sharedFolderPath);
                                 sbyte* pSharedFolder = (sbyte*)sharedFolderH.ToPointer();
-                                NativeMethods.SHChangeNotify(NativeMethods.SHCNE_NETSHARE, NativeMethods.SHCNF_PATHA, (void*)pSharedFolder, IntPtr.Zero); // Notify the shell change
+                                NativeMethods.SHChangeNotify(NativeMethods.SHCNE_NETUNSHARE, NativeMethods.SHCNF_PATHA, (void*)pSharedFolder, IntPtr.Zero); // Notify the shell change
                                 System.Runtime.InteropServices.Marshal.FreeHGlobal(sharedFolderH);
                             }
                             SharedFolderListView.Items.RemoveAt(nSelectedIndex);

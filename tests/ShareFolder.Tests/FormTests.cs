@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Alririo.Empowering.Windows.Forms;
 using ShareFolderUI;
@@ -236,12 +237,34 @@ namespace ShareFolder.Tests
             Find<Alririo.Empowering.Windows.Forms.Button>("btnSharedFolderRemove").PerformClick();
         }
 
+        [DllImport("libc")]
+        private static extern int dup(int fd);
+
+        [DllImport("libc")]
+        private static extern int dup2(int fd, int fd2);
+
+        /// <summary>
+        /// Runs action with stderr, where the shell stand-in writes, sent to a file; returns what it wrote.
+        /// </summary>
+        private string ShellNotices(Action action)
+        {
+            string file = Path.Combine(root, "stderr.txt");
+            int saved = dup(2);
+            using (FileStream stream = File.Create(file))
+            {
+                dup2((int)stream.SafeFileHandle.DangerousGetHandle(), 2);
+                action();
+                dup2(saved, 2);
+            }
+            return File.ReadAllText(file);
+        }
+
         [Fact]
         public void RemoveTakesTheSelectedSharesOutAndSelectsTheRowBeside()
         {
             StartService();
             Open("A\t/a", "B\t/b", "C\t/c");
-            Remove(0, 1);
+            Assert.Equal("SHChangeNotify 0x400 /a\nSHChangeNotify 0x400 /b\n", ShellNotices(() => Remove(0, 1)));
             Assert.Equal(new[] { "C\t/c" }, Rows());
             Assert.Equal(new[] { "C\t/c" }, File.ReadAllLines(table));
             Assert.True(form.SharedFolderListView.Items[0].Selected);
