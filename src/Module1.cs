@@ -5,19 +5,19 @@ internal partial class Module1 {
     /// from a field whose address leaves managed code.
     /// </summary>
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State db;
+    internal static CrtImplementationDetails.Progress.State db;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static bool dd;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State dg;
+    internal static CrtImplementationDetails.Progress.State dg;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State dj;
+    internal static CrtImplementationDetails.Progress.State dj;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static int dm;
+    internal static int Uninitialized;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static int dp;
+    internal static int Initialized;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State ds;
+    internal static CrtImplementationDetails.Progress.State ds;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static ulong __exit_list_size_app_domain;
     [System.Runtime.CompilerServices.FixedAddressValueType]
@@ -25,39 +25,39 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static unsafe delegate*<void>* __onexitend_app_domain;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.at fp;
+    internal static CrtImplementationDetails.ObjectRoot fp;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static uint __native_dllmain_reason = uint.MaxValue;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static uint __native_vcclrit_reason = uint.MaxValue;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static bool dr;
+    internal static bool InitializedPerProcess;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static bool dt;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static bool du;
+    internal static bool InitializedNative;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static bool ed;
+    internal static bool InitializedNativeFromCCTOR;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static int dv;
+    internal static int AllDomainsCount;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static Module1.__enative_startup_state __native_startup_state;
 
     /// <summary>
     /// The module start: runs once, before the module is first used, and starts the language
-    /// support (hz) in a LanguageSupport set up by ia and released by ib.
+    /// support (Initialize) in a LanguageSupport set up by InitLanguageSupport and released by FreeLanguageSupport.
     /// </summary>
     static unsafe Module1()
     {
-        b.LanguageSupport languageSupport;
-        Module1.ia(&languageSupport);
+        CrtImplementationDetails.LanguageSupport languageSupport;
+        Module1.InitLanguageSupport(&languageSupport);
         try
         {
-            Module1.hz(&languageSupport);
+            Module1.Initialize(&languageSupport);
         }
         finally
         {
-            Module1.ib(&languageSupport);
+            Module1.FreeLanguageSupport(&languageSupport);
         }
     }
 
@@ -153,38 +153,38 @@ internal partial class Module1 {
     /// <summary>
     /// The module failed to load: throws with its message and the exception that caused it.
     /// </summary>
-    public static void iz(
-        string p0,
-        System.Exception p1)
+    public static void ThrowLoadFailure(
+        string message,
+        System.Exception innerException)
     {
-        throw new System.Exception(p0, p1);
+        throw new System.Exception(message, innerException);
     }
-    public static void iz(
-        string p0)
+    public static void ThrowLoadFailure(
+        string message)
     {
-        throw new System.Exception(p0);
+        throw new System.Exception(message);
     }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void ja();
     /// <summary>
-    /// The cleanup after a failed load failed too: both failures are nested, the first (p0) before
-    /// the cleanup's own (p1); either may be null.
+    /// The cleanup after a failed load failed too: both failures are nested, the first (loadException) before
+    /// the cleanup's own (cleanupException); either may be null.
     /// </summary>
-    public static void jb(
-        System.Exception p0,
-        System.Exception p1)
+    public static void ThrowCleanupFailure(
+        System.Exception loadException,
+        System.Exception cleanupException)
     {
-        throw new System.AggregateException("The C++ module failed to clean up after it failed to load.\n", System.Linq.Enumerable.Where(new[] { p0, p1 }, ex => ex != null));
+        throw new System.AggregateException("The C++ module failed to clean up after it failed to load.\n", System.Linq.Enumerable.Where(new[] { loadException, cleanupException }, ex => ex != null));
     }
     /// <summary>
     /// Registers the module's uninitializer for domain unload and process exit.
     /// </summary>
-    public static void jc(
-        System.EventHandler p0)
+    public static void AddUnloadHandler(
+        System.EventHandler handler)
     {
-        System.AppDomain.CurrentDomain.DomainUnload += p0;
-        System.AppDomain.CurrentDomain.ProcessExit += p0;
+        System.AppDomain.CurrentDomain.DomainUnload += handler;
+        System.AppDomain.CurrentDomain.ProcessExit += handler;
     }
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
@@ -219,7 +219,7 @@ internal partial class Module1 {
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool gv()
+    internal static bool IsInDllMain()
     {
         // uint.MaxValue is the only value treated as "not recorded". Any other value, including 0,
         // makes this true.
@@ -227,26 +227,26 @@ internal partial class Module1 {
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool gw()
+    internal static bool IsInProcessAttach()
     {
         // True only for exactly 1. Both uint.MaxValue and 0 give false.
         return (byte)((Module1.__native_dllmain_reason == 1u) ? 1 : 0) != 0;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool gx()
+    internal static bool IsInProcessDetach()
     {
         return (byte)((Module1.__native_dllmain_reason == 0u) ? 1 : 0) != 0;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool gy()
+    internal static bool IsInVcclrit()
     {
         return (byte)((Module1.__native_vcclrit_reason != uint.MaxValue) ? 1 : 0) != 0;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool gz()
+    internal static bool IsSafeForManagedCode()
     {
         // Returns false in only one case: the dllmain reason is 0 or 1 and the vcclrit reason is
         // still uint.MaxValue. For example, dllmain 1 with vcclrit MaxValue gives false. Dllmain
@@ -261,32 +261,32 @@ internal partial class Module1 {
         return false;
     }
 
-    internal static unsafe int ha(void* cookie)
+    internal static unsafe int DoNothing(void* cookie)
     {
         System.GC.KeepAlive((object)int.MaxValue);
         return 0;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool hb()
+    internal static bool HasPerProcess()
     {
         // The module has a per-process part: its static state.
         return true;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool hc()
+    internal static bool HasNative()
     {
         // The module has a native part: the C runtime that its imports come from.
         return true;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool hd()
+    internal static bool NeedsInitialization()
     {
-        // The second branch needs hc(), a cleared du and an uninitialized startup state all at
-        // once. hv resets the last two, so this can become true again after hv has run.
-        if ((Module1.hb() && !Module1.dr) || (Module1.hc() && !Module1.du && Module1.__native_startup_state == Module1.__enative_startup_state.__uninitialized))
+        // The second branch needs HasNative(), a cleared InitializedNative and an uninitialized startup state all at
+        // once. _UninitializeDefaultDomain resets the last two, so this can become true again after _UninitializeDefaultDomain has run.
+        if ((Module1.HasPerProcess() && !Module1.InitializedPerProcess) || (Module1.HasNative() && !Module1.InitializedNative && Module1.__native_startup_state == Module1.__enative_startup_state.__uninitialized))
         {
             return true;
         }
@@ -299,16 +299,16 @@ internal partial class Module1 {
         return Module1.dt;
     }
 
-    internal static void hg()
+    internal static void ResetInitialized()
     {
-        // While dp is 0, hx does nothing at all.
-        Module1.dp = 0;
+        // While Initialized is 0, DomainUnload does nothing at all.
+        Module1.Initialized = 0;
     }
 
-    internal static void hh()
+    internal static void ResetUninitialized()
     {
-        // Reopens the one-shot gate in hx, so its body can run one more time.
-        Module1.dm = 0;
+        // Reopens the one-shot gate in DomainUnload, so its body can run one more time.
+        Module1.Uninitialized = 0;
     }
 
     internal static void hi()
@@ -318,109 +318,109 @@ internal partial class Module1 {
 
     internal static void hj()
     {
-        Module1.db = b.Progress.State.NotStarted;
+        Module1.db = CrtImplementationDetails.Progress.State.NotStarted;
     }
 
     internal static void hk()
     {
-        Module1.dj = b.Progress.State.NotStarted;
+        Module1.dj = CrtImplementationDetails.Progress.State.NotStarted;
     }
 
     internal static void hl()
     {
-        Module1.ds = b.Progress.State.NotStarted;
+        Module1.ds = CrtImplementationDetails.Progress.State.NotStarted;
     }
 
     internal static void hm()
     {
-        Module1.dg = b.Progress.State.NotStarted;
+        Module1.dg = CrtImplementationDetails.Progress.State.NotStarted;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void hs(b.LanguageSupport* e)
+    internal static unsafe void InitializeUninitializer(CrtImplementationDetails.LanguageSupport* e)
     {
         string managed = "The C++ module failed to load during registration for the unload events.\n";
-        // The first pointer-sized slot of e must already hold a live handle from ia. A zero slot
+        // The first pointer-sized slot of e must already hold a live handle from InitLanguageSupport. A zero slot
         // makes this cast throw InvalidOperationException.
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)(*(nint*)e);
-        // The message is stored before hx is registered, so it is already in place if registration
+        // The message is stored before DomainUnload is registered, so it is already in place if registration
         // throws.
         gCHandle.Target = managed;
-        Module1.jc(new System.EventHandler(Module1.hx));
+        Module1.AddUnloadHandler(new System.EventHandler(Module1.DomainUnload));
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void ht(b.LanguageSupport* e)
+    internal static unsafe void InitializeParts(CrtImplementationDetails.LanguageSupport* e)
     {
         // Initializes the native and the per-process part, marks the module initialized so that
-        // hx may run, and ends by registering hx.
-        Module1.io();
-        Module1.ip();
-        Module1.dp = 1;
-        Module1.hs(e);
+        // DomainUnload may run, and ends by registering DomainUnload.
+        Module1.InitializeNative();
+        Module1.InitializePerProcess();
+        Module1.Initialized = 1;
+        Module1.InitializeUninitializer(e);
     }
 
-    internal static void hu()
+    internal static void UninitializeAppDomain()
     {
         Module1._app_exit_callback();
     }
 
-    internal static unsafe int hv(void* cookie)
+    internal static unsafe int _UninitializeDefaultDomain(void* cookie)
     {
         // _exit_callback runs before the flags are cleared.
         Module1._exit_callback();
-        Module1.dr = false;
-        if (Module1.ed)
+        Module1.InitializedPerProcess = false;
+        if (Module1.InitializedNativeFromCCTOR)
         {
-            // _cexit runs only while ed is set. Clearing ed afterwards stops a second call from
+            // _cexit runs only while InitializedNativeFromCCTOR is set. Clearing InitializedNativeFromCCTOR afterwards stops a second call from
             // running _cexit again.
             Module1._cexit();
-            // Putting the state back to uninitialized is one of the conditions hd checks.
+            // Putting the state back to uninitialized is one of the conditions NeedsInitialization checks.
             Module1.__native_startup_state = Module1.__enative_startup_state.__uninitialized;
-            Module1.ed = false;
+            Module1.InitializedNativeFromCCTOR = false;
         }
-        Module1.du = false;
+        Module1.InitializedNative = false;
         // Always returns 0, whatever the flags held.
         return 0;
     }
 
-    internal static unsafe void hw()
+    internal static unsafe void UninitializeDefaultDomain()
     {
         // The last domain has gone: tears the module down.
-        Module1.hv(null);
+        Module1._UninitializeDefaultDomain(null);
     }
 
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Runtime.ConstrainedExecution.PrePrepareMethod]
-    internal static void hx(object source, System.EventArgs arguments)
+    internal static void DomainUnload(object source, System.EventArgs arguments)
     {
-        // Exchange sets dm to 1 and returns the old value, so only the first caller after dm was
-        // cleared gets in. Concurrent or repeated events skip the body until hh resets dm.
-        if (Module1.dp != 0 && System.Threading.Interlocked.Exchange(ref Module1.dm, 1) == 0)
+        // Exchange sets Uninitialized to 1 and returns the old value, so only the first caller after Uninitialized was
+        // cleared gets in. Concurrent or repeated events skip the body until ResetUninitialized resets Uninitialized.
+        if (Module1.Initialized != 0 && System.Threading.Interlocked.Exchange(ref Module1.Uninitialized, 1) == 0)
         {
-            // The decrement result is taken before _app_exit_callback runs. hw is called only by
-            // the caller that brought dv to 0.
-            bool flag = System.Threading.Interlocked.Decrement(ref Module1.dv) == 0;
+            // The decrement result is taken before _app_exit_callback runs. UninitializeDefaultDomain is called only by
+            // the caller that brought AllDomainsCount to 0.
+            bool flag = System.Threading.Interlocked.Decrement(ref Module1.AllDomainsCount) == 0;
             Module1._app_exit_callback();
             if (flag)
             {
-                Module1.hw();
+                Module1.UninitializeDefaultDomain();
             }
         }
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
-    internal static unsafe void hy(b.LanguageSupport* e, System.Exception innerException)
+    internal static unsafe void Cleanup(CrtImplementationDetails.LanguageSupport* e, System.Exception innerException)
     {
         try
         {
-            // Same count-down as hx. Each hy must balance exactly one increment of dv made in hz.
-            bool flag = System.Threading.Interlocked.Decrement(ref Module1.dv) == 0;
-            Module1.hu();
+            // Same count-down as DomainUnload. Each Cleanup must balance exactly one increment of AllDomainsCount made in Initialize.
+            bool flag = System.Threading.Interlocked.Decrement(ref Module1.AllDomainsCount) == 0;
+            Module1.UninitializeAppDomain();
             if (flag)
             {
-                Module1.hw();
+                Module1.UninitializeDefaultDomain();
             }
             return;
         }
@@ -428,31 +428,31 @@ internal partial class Module1 {
         {
             // A failure during cleanup is reported together with the exception that started it,
             // and the first exception is kept as the inner one.
-            Module1.jb(innerException, ex);
+            Module1.ThrowCleanupFailure(innerException, ex);
             return;
         }
         catch
         {
-            // This catch receives thrown objects that are not System.Exception, so jb gets null
+            // This catch receives thrown objects that are not System.Exception, so ThrowCleanupFailure gets null
             // for the second argument.
-            Module1.jb(innerException, null);
+            Module1.ThrowCleanupFailure(innerException, null);
             return;
         }
     }
 
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void hz(b.LanguageSupport* e)
+    internal static unsafe void Initialize(CrtImplementationDetails.LanguageSupport* e)
     {
-        // The flag records whether dv was incremented. On failure, hy (which decrements dv) runs
+        // The flag records whether AllDomainsCount was incremented. On failure, Cleanup (which decrements AllDomainsCount) runs
         // only in that case, so the count stays balanced.
         bool flag = false;
         System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
             // The failure message goes into e's handle first, so the handlers below can read it
-            // back through ig. This relies on e starting with the same handle slot as ao.
-            Module1.ie((Module1.ao*)e, "The C++ module failed to load.\n");
+            // back through GetStringRoot. This relies on e starting with the same handle slot as StringRoot.
+            Module1.SetStringRoot((Module1.StringRoot*)e, "The C++ module failed to load.\n");
             System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
@@ -460,62 +460,62 @@ internal partial class Module1 {
             finally
             {
                 // The increment and the flag are set inside a finally in a constrained region, so
-                // a thread abort cannot land between them and leave dv and the flag out of step.
-                System.Threading.Interlocked.Increment(ref Module1.dv);
+                // a thread abort cannot land between them and leave AllDomainsCount and the flag out of step.
+                System.Threading.Interlocked.Increment(ref Module1.AllDomainsCount);
                 flag = true;
             }
-            Module1.ht(e);
+            Module1.InitializeParts(e);
             return;
         }
         catch (System.Exception ex)
         {
             if (flag)
             {
-                Module1.hy(e, ex);
+                Module1.Cleanup(e, ex);
             }
-            Module1.iz(Module1.ig((Module1.ao*)e), ex);
+            Module1.ThrowLoadFailure(Module1.GetStringRoot((Module1.StringRoot*)e), ex);
             return;
         }
         catch
         {
             if (flag)
             {
-                Module1.hy(e, null);
+                Module1.Cleanup(e, null);
             }
-            Module1.iz(Module1.ig((Module1.ao*)e), (System.Exception)null);
+            Module1.ThrowLoadFailure(Module1.GetStringRoot((Module1.StringRoot*)e), (System.Exception)null);
             return;
         }
     }
 
-    internal static unsafe b.LanguageSupport* ia(b.LanguageSupport* e)
+    internal static unsafe CrtImplementationDetails.LanguageSupport* InitLanguageSupport(CrtImplementationDetails.LanguageSupport* e)
     {
         // Allocates a normal handle with a null target and stores it in the first slot. Each call
-        // must be matched by exactly one ib.
+        // must be matched by exactly one FreeLanguageSupport.
         nint gCHandle = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(nint*)e = gCHandle;
         return e;
     }
 
-    internal static unsafe void ib(b.LanguageSupport* e)
+    internal static unsafe void FreeLanguageSupport(CrtImplementationDetails.LanguageSupport* e)
     {
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)(*(nint*)e);
-        // The slot is zeroed after Free. A second ib then throws at the cast instead of freeing
+        // The slot is zeroed after Free. A second FreeLanguageSupport then throws at the cast instead of freeing
         // the same handle twice.
         gCHandle.Free();
         *(long*)e = 0L;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe Module1.ao* ic(Module1.ao* e)
+    internal static unsafe Module1.StringRoot* InitStringRoot(Module1.StringRoot* e)
     {
-        // Same allocation as ia, for an ao. It pairs with id.
+        // Same allocation as InitLanguageSupport, for a StringRoot. It pairs with FreeStringRoot.
         nint gCHandle = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(nint*)e = gCHandle;
         return e;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void id(Module1.ao* e)
+    internal static unsafe void FreeStringRoot(Module1.StringRoot* e)
     {
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)(*(nint*)e);
         gCHandle.Free();
@@ -523,7 +523,7 @@ internal partial class Module1 {
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe Module1.ao* ie(Module1.ao* e, string t)
+    internal static unsafe Module1.StringRoot* SetStringRoot(Module1.StringRoot* e, string t)
     {
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)(*(nint*)e);
         // Replaces any earlier target, and the previous string is no longer reachable through this
@@ -532,7 +532,7 @@ internal partial class Module1 {
         return e;
     }
 
-    internal static unsafe string ig(Module1.ao* e)
+    internal static unsafe string GetStringRoot(Module1.StringRoot* e)
     {
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)(*(nint*)e);
         // Returns null if no message was ever stored. A non-string target would throw
@@ -540,32 +540,26 @@ internal partial class Module1 {
         return (string)gCHandle.Target;
     }
 
-    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool ii()
+    internal static void MarkNativeInitialized()
     {
-        return Module1.hd();
-    }
-
-    internal static void ij()
-    {
-        Module1.du = true;
+        Module1.InitializedNative = true;
         Module1.__native_startup_state = Module1.__enative_startup_state.__initialized;
     }
 
-    internal static void ik()
+    internal static void MarkPerProcessInitialized()
     {
-        Module1.dr = true;
+        Module1.InitializedPerProcess = true;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool io()
+    internal static bool InitializeNative()
     {
-        // True only when ii() held and ij() returned without throwing.
+        // True only when NeedsInitialization() held and MarkNativeInitialized() returned without throwing.
         bool result = false;
-        if (Module1.ii())
+        if (Module1.NeedsInitialization())
         {
-            Module1.ij();
+            Module1.MarkNativeInitialized();
             result = true;
         }
         return result;
@@ -573,35 +567,35 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool ip()
+    internal static bool InitializePerProcess()
     {
-        // True only when ii() held and ik() returned without throwing.
+        // True only when NeedsInitialization() held and MarkPerProcessInitialized() returned without throwing.
         bool result = false;
-        if (Module1.ii())
+        if (Module1.NeedsInitialization())
         {
-            Module1.ik();
+            Module1.MarkPerProcessInitialized();
             result = true;
         }
         return result;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void ir(b.at* e, object value)
+    internal static unsafe void InitObjectRoot(CrtImplementationDetails.ObjectRoot* e, object value)
     {
         *(long*)e = 0L;
-        // The slot is cleared first, so it reads as empty (see iv) before iw stores into it.
-        Module1.iw(e, value);
+        // The slot is cleared first, so it reads as empty (see GetObjectRootHandle) before StoreObjectRoot stores into it.
+        Module1.StoreObjectRoot(e, value);
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void iw(b.at* e, object value)
+    internal static unsafe void StoreObjectRoot(CrtImplementationDetails.ObjectRoot* e, object value)
     {
         // Stores a new handle to value in the slot.
         *(nint*)e = (nint)System.Runtime.InteropServices.GCHandle.Alloc(value);
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe System.ValueType iv(b.at* e)
+    internal static unsafe System.ValueType GetObjectRootHandle(CrtImplementationDetails.ObjectRoot* e)
     {
         // A zero slot means no handle, and the result is null. Any other value is rebuilt into a
         // GCHandle and returned boxed.
@@ -615,18 +609,18 @@ internal partial class Module1 {
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static System.ModuleHandle ix()
+    internal static System.ModuleHandle ThisModuleHandle()
     {
-        // The handle of the module that declares b.ThisModule, which is this module.
-        return typeof(b.ThisModule).Module.ModuleHandle;
+        // The handle of the module that declares CrtImplementationDetails.ThisModule, which is this module.
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe delegate*<void*> iy(delegate*<void*> methodToken)
+    internal static unsafe delegate*<void*> ResolveMethod(delegate*<void*> methodToken)
     {
         // The pointer value actually carries a method token. Only its low 32 bits are passed to
         // ResolveMethodHandle, and the method is resolved within this module.
-        System.RuntimeMethodHandle methodHandle = typeof(b.ThisModule).Module.ModuleHandle.ResolveMethodHandle(unchecked((int)(long)methodToken));
+        System.RuntimeMethodHandle methodHandle = typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle.ResolveMethodHandle(unchecked((int)(long)methodToken));
         // GetFunctionPointer gives the resolved method's native entry point, which is then
         // returned as a callable pointer.
         System.IntPtr functionPointer = methodHandle.GetFunctionPointer();
@@ -657,7 +651,7 @@ internal partial class Module1 {
     /// <summary>
     /// One pointer-sized slot holding a GCHandle to a string.
     /// </summary>
-    internal struct ao
+    internal struct StringRoot
     {
         internal nint handle;
     }
@@ -676,7 +670,7 @@ internal struct _EXCEPTION_POINTERS
     internal unsafe void* ContextRecord;
 }
 
-namespace b
+namespace CrtImplementationDetails
 {
     internal class Progress
     {
@@ -691,7 +685,7 @@ namespace b
     /// <summary>
     /// One pointer-sized slot holding a GCHandle.
     /// </summary>
-    internal struct at
+    internal struct ObjectRoot
     {
         internal nint handle;
     }

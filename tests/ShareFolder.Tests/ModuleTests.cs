@@ -12,17 +12,17 @@ namespace ShareFolder.Tests
     /// </summary>
     public sealed unsafe class ModuleTests : IDisposable
     {
-        private readonly int dm = Module1.dm, dp = Module1.dp, dv = Module1.dv;
-        private readonly bool dr = Module1.dr, du = Module1.du;
+        private readonly int uninitialized = Module1.Uninitialized, initialized = Module1.Initialized, allDomainsCount = Module1.AllDomainsCount;
+        private readonly bool initializedPerProcess = Module1.InitializedPerProcess, initializedNative = Module1.InitializedNative;
         private readonly Module1.__enative_startup_state state = Module1.__native_startup_state;
 
         public void Dispose()
         {
-            Module1.dm = dm;
-            Module1.dp = dp;
-            Module1.dv = dv;
-            Module1.dr = dr;
-            Module1.du = du;
+            Module1.Uninitialized = uninitialized;
+            Module1.Initialized = initialized;
+            Module1.AllDomainsCount = allDomainsCount;
+            Module1.InitializedPerProcess = initializedPerProcess;
+            Module1.InitializedNative = initializedNative;
             Module1.__native_startup_state = state;
             Module1.__native_dllmain_reason = Module1.__native_vcclrit_reason = uint.MaxValue;
         }
@@ -40,45 +40,45 @@ namespace ShareFolder.Tests
         // after it runs after the module's own at unload.
         private static void StartAndWatchUnload()
         {
-            string started = $"started {Module1.dp} {Module1.dv} {Module1.dr && Module1.du}";
+            string started = $"started {Module1.Initialized} {Module1.AllDomainsCount} {Module1.InitializedPerProcess && Module1.InitializedNative}";
             AppDomain.CurrentDomain.DomainUnload += (source, arguments) =>
-                Environment.SetEnvironmentVariable("MODULE_TEST", $"{started}, unloaded {Module1.dm} {Module1.dv} {Module1.dr || Module1.du}");
+                Environment.SetEnvironmentVariable("MODULE_TEST", $"{started}, unloaded {Module1.Uninitialized} {Module1.AllDomainsCount} {Module1.InitializedPerProcess || Module1.InitializedNative}");
         }
 
         [Fact]
         public void UnloadRunsOnlyWhileInitializedAndOnlyOnceUntilReopened()
         {
-            Module1.dv = 2;
-            Module1.dp = 0;
-            Module1.hx(null, EventArgs.Empty);
-            Assert.Equal(2, Module1.dv);
+            Module1.AllDomainsCount = 2;
+            Module1.Initialized = 0;
+            Module1.DomainUnload(null, EventArgs.Empty);
+            Assert.Equal(2, Module1.AllDomainsCount);
 
-            Module1.dp = 1;
-            Module1.hh();
-            Module1.hx(null, EventArgs.Empty);
-            Module1.hx(null, EventArgs.Empty);
-            Assert.Equal(1, Module1.dv);
-            Assert.True(Module1.dr, "the teardown waits for the last domain");
+            Module1.Initialized = 1;
+            Module1.ResetUninitialized();
+            Module1.DomainUnload(null, EventArgs.Empty);
+            Module1.DomainUnload(null, EventArgs.Empty);
+            Assert.Equal(1, Module1.AllDomainsCount);
+            Assert.True(Module1.InitializedPerProcess, "the teardown waits for the last domain");
 
-            Module1.hh();
-            Module1.hx(null, EventArgs.Empty);
-            Assert.Equal(0, Module1.dv);
-            Assert.False(Module1.dr);
+            Module1.ResetUninitialized();
+            Module1.DomainUnload(null, EventArgs.Empty);
+            Assert.Equal(0, Module1.AllDomainsCount);
+            Assert.False(Module1.InitializedPerProcess);
         }
 
         [Fact]
         public void FailedStartKeepsTheDomainCount()
         {
-            b.LanguageSupport languageSupport = default;
-            b.LanguageSupport* e = &languageSupport;
-            Module1.dv = 2;
-            Module1.hy(e, null);
-            Assert.Equal(1, Module1.dv);
-            Assert.True(Module1.dr, "the teardown waits for the last domain");
+            CrtImplementationDetails.LanguageSupport languageSupport = default;
+            CrtImplementationDetails.LanguageSupport* e = &languageSupport;
+            Module1.AllDomainsCount = 2;
+            Module1.Cleanup(e, null);
+            Assert.Equal(1, Module1.AllDomainsCount);
+            Assert.True(Module1.InitializedPerProcess, "the teardown waits for the last domain");
 
             // With no handle in its slot, the start fails before it counts the domain.
-            Assert.Throws<InvalidOperationException>(() => Module1.hz(e));
-            Assert.Equal(1, Module1.dv);
+            Assert.Throws<InvalidOperationException>(() => Module1.Initialize(e));
+            Assert.Equal(1, Module1.AllDomainsCount);
         }
 
         [Theory]
@@ -90,7 +90,7 @@ namespace ShareFolder.Tests
         {
             Module1.__native_dllmain_reason = dllmain;
             Module1.__native_vcclrit_reason = vcclrit;
-            Assert.Equal(expected, Module1.gz());
+            Assert.Equal(expected, Module1.IsSafeForManagedCode());
         }
 
         [Theory]
@@ -100,28 +100,28 @@ namespace ShareFolder.Tests
         [InlineData(true, true, true, false)]
         public void InitializationIsNeededUntilBothPartsAreDone(bool perProcess, bool native, bool uninitialized, bool expected)
         {
-            Module1.dr = perProcess;
-            Module1.du = native;
+            Module1.InitializedPerProcess = perProcess;
+            Module1.InitializedNative = native;
             Module1.__native_startup_state = uninitialized ? Module1.__enative_startup_state.__uninitialized : Module1.__enative_startup_state.__initialized;
-            Assert.Equal(expected, Module1.hd());
+            Assert.Equal(expected, Module1.NeedsInitialization());
         }
 
         [Fact]
         public void HandleSlotsHoldOneHandleUntilFreed()
         {
-            b.LanguageSupport languageSupport = default;
-            b.LanguageSupport* e = &languageSupport;
-            Module1.ia(e);
+            CrtImplementationDetails.LanguageSupport languageSupport = default;
+            CrtImplementationDetails.LanguageSupport* e = &languageSupport;
+            Module1.InitLanguageSupport(e);
             Assert.NotEqual(0, languageSupport.errorMessage);
-            Module1.ib(e);
+            Module1.FreeLanguageSupport(e);
             Assert.Equal(0, languageSupport.errorMessage);
-            Assert.Throws<InvalidOperationException>(() => Module1.ib(e));
+            Assert.Throws<InvalidOperationException>(() => Module1.FreeLanguageSupport(e));
 
-            b.at slot = default;
-            Assert.Null(Module1.iv(&slot));
+            CrtImplementationDetails.ObjectRoot slot = default;
+            Assert.Null(Module1.GetObjectRootHandle(&slot));
             object value = new object();
-            Module1.ir(&slot, value);
-            GCHandle handle = (GCHandle)Module1.iv(&slot);
+            Module1.InitObjectRoot(&slot, value);
+            GCHandle handle = (GCHandle)Module1.GetObjectRootHandle(&slot);
             Assert.Same(value, handle.Target);
             handle.Free();
         }
