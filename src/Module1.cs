@@ -77,7 +77,7 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void exit(
-        int p0);
+        int status);
     [System.Runtime.InteropServices.DllImport("kernel32.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -86,54 +86,54 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* CreateMutexA(
-        _SECURITY_ATTRIBUTES* p0,
-        int p1,
-        sbyte* p2);
+        _SECURITY_ATTRIBUTES* lpMutexAttributes,
+        int bInitialOwner,
+        sbyte* lpName);
     [System.Runtime.InteropServices.DllImport("netapi32.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint NetShareDel(
-        char* p0,
-        char* p1,
-        uint p2);
+        char* servername,
+        char* netname,
+        uint reserved);
     [System.Runtime.InteropServices.DllImport("shell32.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void SHChangeNotify(
-        int p0,
-        uint p1,
-        void* p2,
-        void* p3);
+        int wEventId,
+        uint uFlags,
+        void* dwItem1,
+        void* dwItem2);
     [System.Runtime.InteropServices.DllImport("netapi32.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint NetShareAdd(
-        char* p0,
-        uint p1,
-        byte* p2,
-        uint* p3);
+        char* servername,
+        uint level,
+        byte* buf,
+        uint* parm_err);
     [System.Runtime.InteropServices.DllImport("netapi32.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint NetApiBufferFree(
-        void* p0);
+        void* Buffer);
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", EntryPoint = "strstr", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe sbyte* kk(
-        sbyte* p0,
-        sbyte* p1);
+        sbyte* _Str,
+        sbyte* _SubStr);
     [System.Runtime.InteropServices.DllImport("netapi32.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint NetShareEnum(
-        char* p0,
-        uint p1,
-        byte** p2,
-        uint p3,
-        uint* p4,
-        uint* p5,
-        uint* p6);
+        char* servername,
+        uint level,
+        byte** bufptr,
+        uint prefmaxlen,
+        uint* entriesread,
+        uint* totalentries,
+        uint* resume_handle);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _getFiberPtrId();
@@ -141,7 +141,7 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void _amsg_exit(
-        int p0);
+        int rterrnum);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void __security_init_cookie();
@@ -149,7 +149,7 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void Sleep(
-        uint p0);
+        uint dwMilliseconds);
     /// <summary>
     /// The module failed to load: throws with its message and the exception that caused it.
     /// </summary>
@@ -194,12 +194,12 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _encode_pointer(
-        void* p0);
+        void* ptr);
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _decode_pointer(
-        void* p0);
+        void* ptr);
     [System.Runtime.InteropServices.DllImport("msvcrt.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -208,7 +208,7 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __FrameUnwindFilter(
-        _EXCEPTION_POINTERS* p0);
+        _EXCEPTION_POINTERS* pExPtrs);
 
     /// <summary>
     /// Passes both pointers to kk unchanged and returns its result as is.
