@@ -223,26 +223,26 @@ internal partial class Module1 {
     {
         // uint.MaxValue is the only value treated as "not recorded". Any other value, including 0,
         // makes this true.
-        return (byte)((Module1.__native_dllmain_reason != uint.MaxValue) ? 1 : 0) != 0;
+        return Module1.__native_dllmain_reason != uint.MaxValue;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsInProcessAttach()
     {
         // True only for exactly 1. Both uint.MaxValue and 0 give false.
-        return (byte)((Module1.__native_dllmain_reason == 1u) ? 1 : 0) != 0;
+        return Module1.__native_dllmain_reason == 1u;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsInProcessDetach()
     {
-        return (byte)((Module1.__native_dllmain_reason == 0u) ? 1 : 0) != 0;
+        return Module1.__native_dllmain_reason == 0u;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsInVcclrit()
     {
-        return (byte)((Module1.__native_vcclrit_reason != uint.MaxValue) ? 1 : 0) != 0;
+        return Module1.__native_vcclrit_reason != uint.MaxValue;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -251,10 +251,10 @@ internal partial class Module1 {
         // Returns false in only one case: the dllmain reason is 0 or 1 and the vcclrit reason is
         // still uint.MaxValue. For example, dllmain 1 with vcclrit MaxValue gives false. Dllmain
         // 2, dllmain MaxValue, or any vcclrit value other than MaxValue gives true.
-        if ((byte)((Module1.__native_dllmain_reason != uint.MaxValue) ? 1 : 0) == 0 ||
-            (byte)((Module1.__native_vcclrit_reason != uint.MaxValue) ? 1 : 0) != 0 ||
-            ((byte)((Module1.__native_dllmain_reason == 1u) ? 1 : 0) == 0 &&
-             (byte)((Module1.__native_dllmain_reason == 0u) ? 1 : 0) == 0))
+        if (Module1.__native_dllmain_reason == uint.MaxValue ||
+            Module1.__native_vcclrit_reason != uint.MaxValue ||
+            (Module1.__native_dllmain_reason != 1u &&
+             Module1.__native_dllmain_reason != 0u))
         {
             return true;
         }
@@ -263,7 +263,7 @@ internal partial class Module1 {
 
     internal static unsafe int DoNothing(void* cookie)
     {
-        System.GC.KeepAlive((object)int.MaxValue);
+        System.GC.KeepAlive(int.MaxValue);
         return 0;
     }
 
@@ -339,13 +339,12 @@ internal partial class Module1 {
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void InitializeUninitializer(CrtImplementationDetails.LanguageSupport* e)
     {
-        string managed = "The C++ module failed to load during registration for the unload events.\n";
         // The first pointer-sized slot of e must already hold a live handle from InitLanguageSupport. A zero slot
         // makes this cast throw InvalidOperationException.
         System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)(*(nint*)e);
         // The message is stored before DomainUnload is registered, so it is already in place if registration
         // throws.
-        gCHandle.Target = managed;
+        gCHandle.Target = "The C++ module failed to load during registration for the unload events.\n";
         Module1.AddUnloadHandler(new System.EventHandler(Module1.DomainUnload));
     }
 
@@ -482,7 +481,7 @@ internal partial class Module1 {
             {
                 Module1.Cleanup(e, null);
             }
-            Module1.ThrowLoadFailure(Module1.GetStringRoot((Module1.StringRoot*)e), (System.Exception)null);
+            Module1.ThrowLoadFailure(Module1.GetStringRoot((Module1.StringRoot*)e), null);
             return;
         }
     }
@@ -491,8 +490,7 @@ internal partial class Module1 {
     {
         // Allocates a normal handle with a null target and stores it in the first slot. Each call
         // must be matched by exactly one FreeLanguageSupport.
-        nint gCHandle = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
-        *(nint*)e = gCHandle;
+        *(nint*)e = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
         return e;
     }
 
@@ -509,8 +507,7 @@ internal partial class Module1 {
     internal static unsafe Module1.StringRoot* InitStringRoot(Module1.StringRoot* e)
     {
         // Same allocation as InitLanguageSupport, for a StringRoot. It pairs with FreeStringRoot.
-        nint gCHandle = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
-        *(nint*)e = gCHandle;
+        *(nint*)e = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
         return e;
     }
 
@@ -599,11 +596,10 @@ internal partial class Module1 {
     {
         // A zero slot means no handle, and the result is null. Any other value is rebuilt into a
         // GCHandle and returned boxed.
-        ulong num = (ulong)(*(long*)e);
-        if (num != 0ul)
+        long num = *(long*)e;
+        if (num != 0L)
         {
-            nint value = new System.IntPtr((long)num);
-            return (System.ValueType)System.Runtime.InteropServices.GCHandle.FromIntPtr(value);
+            return System.Runtime.InteropServices.GCHandle.FromIntPtr(new System.IntPtr(num));
         }
         return null;
     }
