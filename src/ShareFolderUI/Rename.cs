@@ -30,10 +30,9 @@ namespace ShareFolderUI
         {
             if (disposing)
             {
-                var iContainer = components;
-                if (iContainer != null)
+                if (components != null)
                 {
-                    iContainer.Dispose();
+                    components.Dispose();
                 }
             }
 
@@ -45,7 +44,6 @@ namespace ShareFolderUI
         /// </summary>
         private void InitializeComponent()
         {
-            PictureBox picture;
             var componentResourceManager = new System.ComponentModel.ComponentResourceManager(typeof(Rename));
             lblContent = new Label();
             txtRename = new Alririo.Empowering.Windows.Forms.TextBox();
@@ -53,48 +51,36 @@ namespace ShareFolderUI
             btnOK = new Alririo.Empowering.Windows.Forms.Button();
             btnCancel = new Alririo.Empowering.Windows.Forms.Button();
             lblWarning = new Label();
-            picture = new PictureBox();
-            pictureBox1 = picture;
-            ((System.ComponentModel.ISupportInitialize)picture).BeginInit();
+            pictureBox1 = new PictureBox();
+            ((System.ComponentModel.ISupportInitialize)pictureBox1).BeginInit();
             SuspendLayout();
-            Point location = new Point(84, 24);
-            lblContent.Location = location;
+            lblContent.Location = new Point(84, 24);
             lblContent.Name = "lblContent";
-            System.Drawing.Size size = new Size(409, 38);
-            lblContent.Size = size;
+            lblContent.Size = new Size(409, 38);
             lblContent.TabIndex = 0;
             lblContent.Text = "The folder name is already existed in the share list, please rename it";
             txtRename.Font = new Font("Arial", 12f, FontStyle.Regular, GraphicsUnit.Pixel);
-            Color foreColor = Color.FromArgb(3, 62, 104);
-            txtRename.ForeColor = foreColor;
-            Point point2 = new Point(273, 67);
-            txtRename.Location = point2;
+            txtRename.ForeColor = Color.FromArgb(3, 62, 104);
+            txtRename.Location = new Point(273, 67);
             txtRename.MaxLength = 256;
             txtRename.Name = "txtRename";
-            Size size2 = new Size(220, 21);
-            txtRename.Size = size2;
+            txtRename.Size = new Size(220, 21);
             txtRename.TabIndex = 2;
             txtRename.Enter += new EventHandler(txtRename_Enter);
             lblRename.AutoSize = true;
-            Point point3 = new Point(84, 71);
-            lblRename.Location = point3;
+            lblRename.Location = new Point(84, 71);
             lblRename.Name = "lblRename";
-            Size size3 = new Size(91, 15);
-            lblRename.Size = size3;
+            lblRename.Size = new Size(91, 15);
             lblRename.TabIndex = 3;
             lblRename.Text = "Folder rename:";
             btnOK.AutoResizeWithText = true;
             btnOK.ButtonIcon = null;
-            Color disableTextColor = Color.FromArgb(168, 168, 168);
-            btnOK.DisableTextColor = disableTextColor;
+            btnOK.DisableTextColor = Color.FromArgb(168, 168, 168);
             btnOK.Font = new Font("Arial", 12f, FontStyle.Bold, GraphicsUnit.Pixel);
-            Color color3 = Color.FromArgb(255, 255, 255);
-            btnOK.ForeColor = color3;
-            Point point4 = new Point(277, 159);
-            btnOK.Location = point4;
+            btnOK.ForeColor = Color.FromArgb(255, 255, 255);
+            btnOK.Location = new Point(277, 159);
             btnOK.Name = "btnOK";
-            Size size4 = new Size(105, 26);
-            btnOK.Size = size4;
+            btnOK.Size = new Size(105, 26);
             btnOK.TabIndex = 4;
             btnOK.Text = "OK";
             btnOK.TextRendering = System.Drawing.Text.TextRenderingHint.SystemDefault;
@@ -102,42 +88,32 @@ namespace ShareFolderUI
             btnOK.Click += new EventHandler(btnOK_Click);
             btnCancel.AutoResizeWithText = true;
             btnCancel.ButtonIcon = null;
-            Color color5 = Color.FromArgb(168, 168, 168);
-            btnCancel.DisableTextColor = color5;
+            btnCancel.DisableTextColor = Color.FromArgb(168, 168, 168);
             btnCancel.Font = new Font("Arial", 12f, FontStyle.Bold, GraphicsUnit.Pixel);
-            Color color6 = Color.FromArgb(255, 255, 255);
-            btnCancel.ForeColor = color6;
-            Point point5 = new Point(388, 159);
-            btnCancel.Location = point5;
+            btnCancel.ForeColor = Color.FromArgb(255, 255, 255);
+            btnCancel.Location = new Point(388, 159);
             btnCancel.Name = "btnCancel";
-            Size size5 = new Size(105, 26);
-            btnCancel.Size = size5;
+            btnCancel.Size = new Size(105, 26);
             btnCancel.TabIndex = 5;
             btnCancel.Text = "Cancel";
             btnCancel.TextRendering = System.Drawing.Text.TextRenderingHint.SystemDefault;
             btnCancel.UseVisualStyleBackColor = true;
             btnCancel.Click += new EventHandler(btnCancel_Click);
-            Color color7 = Color.Red;
-            lblWarning.ForeColor = color7;
-            Point point6 = new Point(84, 105);
-            lblWarning.Location = point6;
+            lblWarning.ForeColor = Color.Red;
+            lblWarning.Location = new Point(84, 105);
             lblWarning.Name = "lblWarning";
-            Size size6 = new Size(409, 40);
-            lblWarning.Size = size6;
+            lblWarning.Size = new Size(409, 40);
             lblWarning.TabIndex = 6;
             lblWarning.Text = "Warning:";
             lblWarning.Visible = false;
             pictureBox1.Image = (Image)componentResourceManager.GetObject("pictureBox1.Image");
-            Point point7 = new Point(18, 32);
-            pictureBox1.Location = point7;
+            pictureBox1.Location = new Point(18, 32);
             pictureBox1.Name = "pictureBox1";
-            Size size7 = new Size(56, 56);
-            pictureBox1.Size = size7;
+            pictureBox1.Size = new Size(56, 56);
             pictureBox1.SizeMode = PictureBoxSizeMode.AutoSize;
             pictureBox1.TabIndex = 7;
             pictureBox1.TabStop = false;
-            Size size8 = new Size(502, 194);
-            ClientSize = size8;
+            ClientSize = new Size(502, 194);
             Controls.Add(pictureBox1);
             Controls.Add(lblWarning);
             Controls.Add(btnCancel);
@@ -150,7 +126,7 @@ namespace ShareFolderUI
             Name = "Rename";
             StartPosition = FormStartPosition.CenterParent;
             Text = "Share Folder Rename";
-            ((System.ComponentModel.ISupportInitialize)picture).EndInit();
+            ((System.ComponentModel.ISupportInitialize)pictureBox1).EndInit();
             ResumeLayout(false);
             PerformLayout();
         }
